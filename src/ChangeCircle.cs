@@ -104,10 +104,10 @@ public class ChangeCircle : MonoBehaviour
         {
             timeBeforeShrinking--;
 
-            // Seconds are not zero-padded: 125 shows as "2 : 5".
+            // Seconds have two digits: 125 shows as "2 : 05".
             int remainingMin = timeBeforeShrinking / 60;
             int remiaingSec = timeBeforeShrinking % 60;
-            string remainingTime = remainingMin + " : " + remiaingSec;
+            string remainingTime = remainingMin + " : " + remiaingSec.ToString("00");
 
             UIController.instence.hudTimeText.text = remainingTime;
             // A factor of 0.5 makes each tick take two real seconds.

@@ -59,9 +59,8 @@ public class oilFiller : MonoBehaviour
         var last = count - 1;
         for (var i = last; i > 0; --i)
         {
-            // The upper bound is exclusive, so r is never i and an element never stays in its own
-            // slot.
-            var r = UnityEngine.Random.Range(0, i);
+            // The upper bound is exclusive, so i + 1 lets an element stay in its own slot.
+            var r = UnityEngine.Random.Range(0, i + 1);
             var tmp = array[r];
             array[r] = array[i];
             array[i] = tmp;

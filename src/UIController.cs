@@ -244,10 +244,11 @@ public class UIController : MonoBehaviour
     }
 
     /// <summary>
-    /// The message parameter is not shown anywhere here.
+    /// Shows the game-over dialog with its message.
     /// </summary>
     public void GameOver(string message)
     {
+        gameOverMessage.text = message;
         gameOverDialog.SetActive(true);
         if (AddsManager.Instance)
         {
@@ -269,9 +270,8 @@ public class UIController : MonoBehaviour
       
 
         PrefsManager.setLevelCompleteStatus(PrefsManager.getCurrentLevel(), PrefsManager.completed);
-        // An unset best time is 0, so this only lowers a stored time; a first completion never
-        // records one.
-        if (PrefsManager.getLevelBestTime(PrefsManager.getCurrentLevel()) > _levelController.levelsTime)
+        // An unset best time is 0, so a first completion records its time; later ones only lower it.
+        if (PrefsManager.getLevelBestTime(PrefsManager.getCurrentLevel()) == 0 || PrefsManager.getLevelBestTime(PrefsManager.getCurrentLevel()) > _levelController.levelsTime)
         {
             PrefsManager.setLevelBestTime(PrefsManager.getCurrentLevel(), _levelController.levelsTime);
         } 
