@@ -259,8 +259,7 @@ namespace UnityEngine
                 if (routines.Contains(r)) Step(r);
             foreach (var r in routines.Where(r => r.waitingFor is WaitForEndOfFrame && r.frame <= frame).ToList())
                 if (routines.Contains(r)) Step(r);
-            foreach (var g in doomed.ToList()) Kill(g);
-            doomed.Clear();
+            for (; doomed.Count > 0; doomed.RemoveAt(0)) Kill(doomed[0]);
             inFrame = false;
         }
 
