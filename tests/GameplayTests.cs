@@ -154,8 +154,7 @@ public class GameplayTests : Play
     {
         StartLevel(0);
         Do("click _UIController InitialiseItem PetrolBox", "click _UIController InitialiseItem Ammo",
-            "click _UIController InitialiseItem PetrolBox", "click _UIController ItemsList.SetActive True");
-        Do("click ItemsList SetActive True");
+            "click _UIController InitialiseItem PetrolBox", "click ItemsList SetActive True");
         Assert.Contains("itemName \"Petrol Box\"\n      itemCount \"2\"\n    itemsListPrefab(Clone)\n      itemName \"Ammo\"\n      itemCount \"1\"", Show("ItemsList"));
         Do("click _UIController ItemDestroyed PetrolBox");
         Assert.Contains("itemName \"Petrol Box\"\n      itemCount \"1\"", Show("ItemsList"));
