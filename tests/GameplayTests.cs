@@ -1,12 +1,9 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class GameplayTests : Play
 {
     static LevelsController Levels => LevelsController.instence;
-
-    static int Count(string text, string line) => text.Split('\n').Count(l => l.Trim() == line);
 
     [Fact]
     public void LevelSetUpUsesTheSavedLevelAndTheStartButtonActivatesIt()

@@ -66,7 +66,7 @@ public class MainMenuTests : Play
         Do("click gunSelection SetActive True", "click MainUIController OnClickGunSelectionPlay", "wait 0.1");
         string buttons = Show("levelsSelection");
         Assert.Contains("levelTimeText \"42 sec\"", buttons);
-        Assert.Equal(2, buttons.Split('\n').Count(line => line.Trim() == "star"));
+        Assert.Equal(2, Count(buttons, "star"));
         Assert.Contains("levelTimeText \"--:--\"", buttons);
         Assert.Contains("levelButton3 not interactable\n    levelLock", buttons);
 

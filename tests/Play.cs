@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,9 @@ public abstract class Play : IDisposable
     }
 
     protected string Show(string name) => Host.Command("show " + name);
+
+    /// <summary>How many lines of what show printed are this line alone.</summary>
+    protected static int Count(string shown, string line) => shown.Split('\n').Count(l => l.Trim() == line);
 
     protected static Transform Object(string name) => GameObject.Find(name).transform;
 
