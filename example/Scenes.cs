@@ -203,7 +203,7 @@ public static class Scenes
         return level.gameObject;
     }
 
-    /// <summary>Three zone stages: the first counts down at once, the second wins the level when its time is up.</summary>
+    /// <summary>Three zone stages: the first counts down at once, the second wins the level when its time is up, the last has no next wall.</summary>
     static GameObject ZoneLevel()
     {
         var level = Level<LevelWaveSystem>("level1", "Survive the shrinking zone", "Stay inside the zone", "Survive until the zone stops");
@@ -211,10 +211,10 @@ public static class Scenes
         var pickup = At(Obj("slowShirinkingPickup", level), 3, 0, 3);
         pickup.AddComponent<BoxCollider>();
         pickup.AddComponent<SlowShirinkingPickup>();
-        var stages = new[] { Stage(level, 1, 2, 3, true), Stage(level, 2, 1, 2, false), Stage(level, 3, 0.5f, 300, false) };
+        var stages = new[] { Stage(level, 1, 3, 3, true), Stage(level, 2, 1, 2, false), Stage(level, 3, 0.5f, 2, false) };
         for (int i = 0; i < 3; i++)
         {
-            stages[i].nextZonWall = stages[i == 2 ? 1 : i + 1].gameObject;
+            stages[i].nextZonWall = i == 2 ? null : stages[i + 1].gameObject;
             Set(stages[i], "nextZonePosition", new[] { At(Obj("nextZonePosition", level), 5 * i + 5, 0, 0), At(Obj("nextZonePosition", level), 0, 0, 5 * i + 5) }
                 .Select(g => g.transform).ToArray());
         }

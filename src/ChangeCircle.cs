@@ -47,16 +47,17 @@ public class ChangeCircle : MonoBehaviour
 
     IEnumerator _Shirink()
     {
+        // The final stage has no next wall to shrink to.
+        if (!nextZonWall) yield break;
         float initialSize = ZoneWall.transform.localScale.x;
         float finalSize = nextZonWall.transform.localScale.x;
 
         Vector3 initialPosition = transform.position;
         Vector3 FinalPosition = nextZonWall.transform.position;
 
-        float dist = initialSize - finalSize;
         // Per-tick lerp step. Example: timeToShirink 0.1 with fixedDeltaTime 0.02 gives 5 ticks,
-        // and _speed is dist/5.
-        float _speed = dist / (timeToShirink / Time.fixedDeltaTime);
+        // and _speed is 1/5.
+        float _speed = 1 / (timeToShirink / Time.fixedDeltaTime);
         float distanceCoverd = 0;
 
         do
@@ -74,7 +75,7 @@ public class ChangeCircle : MonoBehaviour
         }
         while (distanceCoverd <= 1);
 
-        // The final stage has no next wall, so the chain stops here.
+        // Hands the countdown on to the next stage.
         if (nextZonWall)
         {
             nextZonWall.GetComponent<ChangeCircle>().StartTimeCount();
@@ -90,16 +91,19 @@ public class ChangeCircle : MonoBehaviour
 
     IEnumerator TimeCount()
     {
-        // nextZonWall must be assigned, because it is dereferenced before the countdown begins.
-        ChangeCircle nextWall_ChangeCircle = nextZonWall.GetComponent<ChangeCircle>();
-        nextWall_ChangeCircle.ZoneWallMeshObject.SetActive(false);
         ZoneWallMeshObject.SetActive(true);
-        // The next zone's centre is chosen at random from the candidate positions each time.
-        nextZonWall.transform.position =
-                nextZonePosition[Random.Range(0, nextZonePosition.Length)].transform.position;
         mapImage.color = Color.blue;
-        nextWall_ChangeCircle.mapImage.color = Color.white;
-        nextZonWall.SetActive(true);
+        // The final stage has no next wall to place and show.
+        if (nextZonWall)
+        {
+            ChangeCircle nextWall_ChangeCircle = nextZonWall.GetComponent<ChangeCircle>();
+            nextWall_ChangeCircle.ZoneWallMeshObject.SetActive(false);
+            // The next zone's centre is chosen at random from the candidate positions each time.
+            nextZonWall.transform.position =
+                    nextZonePosition[Random.Range(0, nextZonePosition.Length)].transform.position;
+            nextWall_ChangeCircle.mapImage.color = Color.white;
+            nextZonWall.SetActive(true);
+        }
         do
         {
             timeBeforeShrinking--;

@@ -166,15 +166,18 @@ public class GameplayTests : Play
         Do("wait 0.04");
         Assert.Contains("hudTimeText \"0 : 02\"", Show("hudTimeText"));
         Do("wait 3.5");
-        Assert.InRange(Object("zoneStage1").localScale.x, 1.4f, 1.6f);
+        Assert.InRange(Object("zoneStage1").localScale.x, 1.8f, 2.2f);
         Do("wait 0.6");
         Assert.Contains("zoneStage1 (inactive)", Show("zoneStage1"));
         Assert.Contains("hudTimeText \"0 : 01\"", Show("hudTimeText"));
         Assert.Contains(Object("zoneStage2").position.ToString(), new[] { "(5, 0, 0)", "(0, 0, 5)" });
         Do("wait 2");
         Assert.Contains("You have Survive The WAve", printed.ToString());
+        Assert.Contains("hudTimeText \"0 : 01\"", Show("hudTimeText"));
         Do("wait 1.5");
         Assert.DoesNotContain("inactive", Show("levelCompleteDialog"));
+        Do("wait 1");
+        Assert.DoesNotContain("Exception", printed.ToString());
     }
 
     [Fact]
@@ -184,7 +187,7 @@ public class GameplayTests : Play
         Do("wait 0.5", "click slowShirinkingPickup PickUpItem ourPlayer", "wait 1");
         Assert.Contains("\"0 : 01\"", Show("hudTimeText"));
         Do("wait 2");
-        Assert.InRange(Object("zoneStage1").localScale.x, 1.7f, 1.8f);
+        Assert.InRange(Object("zoneStage1").localScale.x, 2.4f, 2.6f);
         Assert.Null(GameObject.Find("slowShirinkingPickup"));
 
         Do("wait 2.1");
