@@ -158,7 +158,9 @@ public class UIController : MonoBehaviour
     public void OnCLickUnPause()
     {
         source.Play();
-        // Restores time before closing so the game resumes immediately.
+        // Restores time before closing so the game resumes immediately; a freeze still pending
+        // from a quick pause is dropped.
+        CancelInvoke("timeZero");
         Time.timeScale = 1;
         pauseDialog.SetActive(false);
     }
@@ -175,6 +177,7 @@ public class UIController : MonoBehaviour
     public void OnCLickHideTask()
     {
         source.Play();
+        CancelInvoke("timeZero");
         Time.timeScale = 1;
         taskDialog.SetActive(false);
     }
@@ -187,6 +190,7 @@ public class UIController : MonoBehaviour
     {
         gameOverDialog.SetActive(false);
         LevelsController.isGameOver = false;
+        Time.timeScale = 1;
     }
 
     public void OnCLickReplay()
@@ -262,6 +266,7 @@ public class UIController : MonoBehaviour
     {
         obj.SetActive(false);
            // Resumes time when any item dialog closes.
+           CancelInvoke("timeZero");
            Time.timeScale=1;
     }
     public void LevelComplete()

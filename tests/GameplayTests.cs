@@ -75,6 +75,9 @@ public class GameplayTests : Play
         Assert.Contains("gameOverMessage \"Next Time Be Ready\"", Show("gameOverDialog"));
         Do("wait 1");
         Assert.Equal(0, Time.timeScale);
+        Do("click _UIController OnVideoComplete");
+        Assert.Contains("gameOverDialog (inactive)", Show("gameOverDialog"));
+        Assert.Equal(1, Time.timeScale);
 
         StartLevel(0);
         Do("click _levelController LevelFaild 2", "wait 1.9");
