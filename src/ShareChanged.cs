@@ -35,6 +35,7 @@ public class ShareChanged : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         // The timestamp is to the second, so two captures within the same second write to the same
         // file name.
         string destination = Path.Combine(Application.persistentDataPath,
@@ -42,7 +43,16 @@ public class ShareChanged : MonoBehaviour
         string shareBody = "Download the most amazing game Bottle Flip. Below is the link. Thank you for supporting us \n https://download.example/bottleflip \n #BottleFlip #FlipIt #FliptheBottle";
 
         //create file
-        System.IO.File.WriteAllBytes(destination, dataToSave);
+        try
+        {
+            System.IO.File.WriteAllBytes(destination, dataToSave);
+        }
+        catch
+        {
+            // A failed write must not block later clicks.
+            isProcessing = false;
+            throw;
+        }
 
         if (!Application.isEditor)
         {
@@ -57,7 +67,7 @@ public class ShareChanged : MonoBehaviour
             // first.
             AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("startActivity", intentObject);
