@@ -15,4 +15,9 @@ public class SimpleRotate : MonoBehaviour
         LeanTween.rotateAround(Panel, Vector3.up, angle, time).setEase(easeType).setLoopPingPong();
 
     }
+    void OnDisable()
+    {
+        // Ends the endless tween, so the next enable does not stack another on it.
+        LeanTween.cancel(gameObject);
+    }
 }

@@ -21,4 +21,9 @@ public class SimpleScale : MonoBehaviour
 		LeanTween.scale(Panel, finalSize, time).setEase(easeType).setLoopOnce();
 
     }
+    void OnDisable()
+    {
+        // Ends the endless tween, so the next enable does not stack another on it.
+        LeanTween.cancel(gameObject);
+    }
 }

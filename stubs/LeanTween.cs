@@ -1,6 +1,6 @@
 // Stand-in for the tween library (LeanTween, LTDescr, LeanTweenType), which is not here: move, scale,
 // rotateAround and alpha change their target over the time given, after the delay, on the engine's
-// frames and scaled time. Easing is taken and tweens run linear.
+// frames and scaled time, until cancelled. Easing is taken and tweens run linear.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,6 +49,8 @@ public class LeanTween : MonoBehaviour
             foreach (var i in images) i.color.a = a;
         };
     });
+
+    public static void cancel(GameObject gameObject) => tweens.RemoveAll(t => t.target == gameObject);
 
     static LTDescr Add(GameObject target, float time, Func<LTDescr, Action<float>> begin)
     {
