@@ -23,7 +23,7 @@ public class SimpleScale : MonoBehaviour
     }
     void OnDisable()
     {
-        // Ends the endless tween, so the next enable does not stack another on it.
+        // Ends the tween, looping or not, so the next enable does not stack another on it.
         LeanTween.cancel(gameObject);
     }
 }
