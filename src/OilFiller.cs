@@ -60,7 +60,7 @@ public class oilFiller : MonoBehaviour
         for (var i = last; i > 0; --i)
         {
             // The upper bound is exclusive, so i + 1 lets an element stay in its own slot.
-            var r = UnityEngine.Random.Range(0, i + 1);
+            var r = Random.Range(0, i + 1);
             var tmp = array[r];
             array[r] = array[i];
             array[i] = tmp;

@@ -47,7 +47,7 @@ public class PetrolBoxPickup : MonoBehaviour
         if (gameObject.activeInHierarchy)
         {
             // The icon keeps the box's x and z but sits at a fixed height of -55.
-            mapicon_Refrense = Instantiate(mapiconPrefab, new Vector3(transform.position.x, -55f, transform.position.z), mapiconPrefab.transform.rotation) as GameObject;
+            mapicon_Refrense = Instantiate(mapiconPrefab, new Vector3(transform.position.x, -55f, transform.position.z), mapiconPrefab.transform.rotation);
         }
 
 

@@ -39,13 +39,13 @@ public class ShareChanged : MonoBehaviour
         // The timestamp is to the second, so two captures within the same second write to the same
         // file name.
         string destination = Path.Combine(Application.persistentDataPath,
-            System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
+            DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
         string shareBody = "Download the most amazing game Bottle Flip. Below is the link. Thank you for supporting us \n https://download.example/bottleflip \n #BottleFlip #FlipIt #FliptheBottle";
 
         //create file
         try
         {
-            System.IO.File.WriteAllBytes(destination, dataToSave);
+            File.WriteAllBytes(destination, dataToSave);
         }
         catch
         {

@@ -78,7 +78,7 @@ public class UIController : MonoBehaviour
             temp.item = itemObject;
             temp.itemId = itemId;
 
-            itemObject.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text= temp.itemName.ToString();
+            itemObject.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text= temp.itemName;
             itemObject.transform.GetChild(1).transform.gameObject.GetComponent<Text>().text = temp.itemCount.ToString();
         }
     }
