@@ -53,27 +53,27 @@ public class ChangeCircle : MonoBehaviour
         float finalSize = nextZonWall.transform.localScale.x;
 
         Vector3 initialPosition = transform.position;
-        Vector3 FinalPosition = nextZonWall.transform.position;
+        Vector3 finalPosition = nextZonWall.transform.position;
 
         // Per-tick lerp step. Example: timeToShirink 0.1 with fixedDeltaTime 0.02 gives 5 ticks,
         // and _speed is 1/5.
         float _speed = 1 / (timeToShirink / Time.fixedDeltaTime);
-        float distanceCoverd = 0;
+        float distanceCovered = 0;
 
         do
         {
-            // distanceCoverd is used as the lerp fraction; a slow-down factor of 0.5 doubles the
+            // distanceCovered is used as the lerp fraction; a slow-down factor of 0.5 doubles the
             // tick count.
-            distanceCoverd += _speed * timeSpeedForShirinking;
+            distanceCovered += _speed * timeSpeedForShirinking;
 
             // Mathf.Lerp clamps at 1, so overshooting on the last tick still lands on the final
             // size.
-            radius = Mathf.Lerp(initialSize, finalSize, distanceCoverd);
+            radius = Mathf.Lerp(initialSize, finalSize, distanceCovered);
             ZoneWall.transform.localScale = new Vector3(radius, ZoneWall.transform.localScale.y, radius);
-            ZoneWall.transform.position = Vector3.Lerp(initialPosition, FinalPosition, distanceCoverd);
+            ZoneWall.transform.position = Vector3.Lerp(initialPosition, finalPosition, distanceCovered);
             yield return new WaitForSeconds(Time.fixedDeltaTime);
         }
-        while (distanceCoverd <= 1);
+        while (distanceCovered <= 1);
 
         // Hands the countdown on to the next stage.
         if (nextZonWall)
@@ -110,8 +110,8 @@ public class ChangeCircle : MonoBehaviour
 
             // Seconds have two digits: 125 shows as "2 : 05".
             int remainingMin = timeBeforeShrinking / 60;
-            int remiaingSec = timeBeforeShrinking % 60;
-            string remainingTime = remainingMin + " : " + remiaingSec.ToString("00");
+            int remainingSec = timeBeforeShrinking % 60;
+            string remainingTime = remainingMin + " : " + remainingSec.ToString("00");
 
             UIController.instence.hudTimeText.text = remainingTime;
             // A factor of 0.5 makes each tick take two real seconds.

@@ -9,7 +9,7 @@ public class PetrolBoxPickup : MonoBehaviour
 	private FPSPlayer FPSPlayerComponent;
 	[SerializeField]
 	private GameObject mapiconPrefab;
-	private GameObject mapicon_Refrense;
+	private GameObject mapiconReference;
 
 	[HideInInspector]
 	public float fillAmount;
@@ -39,15 +39,15 @@ public class PetrolBoxPickup : MonoBehaviour
     void SpawnMapIcon()
     {
         // Any earlier icon is removed first, so each box keeps at most one.
-        if (mapicon_Refrense)
+        if (mapiconReference)
         {
-            Destroy(mapicon_Refrense);
+            Destroy(mapiconReference);
         }
 
         if (gameObject.activeInHierarchy)
         {
             // The icon keeps the box's x and z but sits at a fixed height of -55.
-            mapicon_Refrense = Instantiate(mapiconPrefab, new Vector3(transform.position.x, -55f, transform.position.z), mapiconPrefab.transform.rotation);
+            mapiconReference = Instantiate(mapiconPrefab, new Vector3(transform.position.x, -55f, transform.position.z), mapiconPrefab.transform.rotation);
         }
 
 
@@ -56,7 +56,7 @@ public class PetrolBoxPickup : MonoBehaviour
     void OnDisable()
     {
 
-        Destroy(mapicon_Refrense);
+        Destroy(mapiconReference);
 
     }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class SapwnMapIcon : MonoBehaviour
 {
     [SerializeField] GameObject mapiconPrefab;
-    GameObject mapicon_Refrense;
+    GameObject mapiconReference;
     [SerializeField] float yPosition = -55;
     void OnEnable()
     {
@@ -18,18 +18,18 @@ public class SapwnMapIcon : MonoBehaviour
     void SpawnMapIcon()
     {
         // Removes any earlier marker so re-enabling never leaves two.
-        if (mapicon_Refrense)
+        if (mapiconReference)
         {
-            Destroy(mapicon_Refrense);
+            Destroy(mapiconReference);
         }
         if (this.gameObject.activeInHierarchy)
         {
-            mapicon_Refrense = Instantiate(mapiconPrefab, new Vector3(transform.position.x, yPosition, transform.position.z), mapiconPrefab.transform.rotation);
+            mapiconReference = Instantiate(mapiconPrefab, new Vector3(transform.position.x, yPosition, transform.position.z), mapiconPrefab.transform.rotation);
         }
     }
     void OnDisable()
     {
-        Destroy(mapicon_Refrense);
+        Destroy(mapiconReference);
     }
 
 }
