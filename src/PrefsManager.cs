@@ -136,8 +136,7 @@ public class PrefsManager : MonoBehaviour
     /// </summary>
     public static void setGrenadesAmount(int amount)
     {
-        int i = getGrenadesAmount() + amount;
-        PlayerPrefs.SetInt("Grenades", i);
+        PlayerPrefs.SetInt("Grenades", getGrenadesAmount() + amount);
         PlayerPrefs.Save();
 
     }
